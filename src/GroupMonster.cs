@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// Group version of Monster: hidden until its group spawns, and counted down in MonsterGroup when
+/// it dies.
+/// </summary>
+public class GroupMonster : Monster
+{
+	private MonsterGroup myGroup;
+
+	protected override void Awake() {
+		base.Awake ();
+		// Requires a MonsterGroup on the parent transform.
+		myGroup = transform.parent.GetComponent<MonsterGroup> ();
+	}
+
+	protected override void OnEnable()
+	{
+		base.OnEnable ();
+		hideMonsterSprite ();
+	}
+
+	private void hideMonsterSprite() {		
+		Color tempColor = sprite.color;
+		// Near-zero alpha hides the monster during the warning phase; onSpwanEnd restores it.
+		tempColor.a = 0.01f;
+		sprite.color = tempColor;
+	}
+
+	public void showMonsterSprite() {
+		Color tempColor = sprite.color;
+		tempColor.a = 1;
+		sprite.color = tempColor;		
+	}
+
+	public override void onSpwanEnd ()
+	{
+		base.onSpwanEnd ();
+		showMonsterSprite ();
+	}
+
+	protected override void dead ()
+	{
+		base.dead ();
+		myGroup.deactiveAMonster ();
+	}
+}

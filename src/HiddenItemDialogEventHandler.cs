@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members of its own.
+/// </summary>
+public class HiddenItemDialogEventHandler : MonoBehaviour {
+
+	
+	
+}

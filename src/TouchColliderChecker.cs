@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class TouchColliderChecker : MonoBehaviour {
+
+	public EventDelegate onTouch;
+
+	BoxCollider2D boxColl;
+	Camera mainCamera;
+
+	void Awake() {
+		boxColl = GetComponent<BoxCollider2D>();
+		mainCamera = Camera.main;
+	}
+
+	void Update() {
+		// Only single-finger touches are checked; multi-touch is ignored.
+		if (Input.touchCount.Equals(1)) {
+			Vector3 point = mainCamera.ScreenToWorldPoint(Input.GetTouch(0).position);
+			Vector2 touchPos = new Vector2(point.x, point.y);
+			// Fires only if this box is the collider OverlapPoint returns; another overlapping
+			// collider can mask it.
+			if (boxColl == Physics2D.OverlapPoint(touchPos)) {
+				// Runs every frame the touch stays on it, not once per press.
+				onTouch.Execute();
+			}
+		}
+	}
+}
