@@ -36,13 +36,10 @@ public class CommonResultEventHandler : ResultEventHandler {
 	
 	protected virtual void setViewCurrentCoin()
 	{
-		long currentCointh = result.getScore(coinResultCollectorId);
-		
+		// The base Start has already saved this round's coins, so the saved total is shown; for example
+		// 500 saved plus 40 collected shows 540.
 		long saveCoin = PrefManager.instance.getLongValue("coin");
 		
-		// Shown only, never saved here; for example 500 saved plus 40 collected shows 540.
-		long sum = saveCoin + currentCointh;
-		
-		currentCoinLabel.text = sum.ToString();
+		currentCoinLabel.text = saveCoin.ToString();
 	}
 }

@@ -35,7 +35,7 @@ public class GameManager : MonoBehaviour
         // A stored value of 0 shows the tutorial dialog.
         if (PrefManager.instance.getIntValue("didTutorial").Equals(0))
         {
-            WindowManager.instance.show(WindowType.TUTORIAL_DIALOG);
+            WindowManager.instance.show(WindowManager.TUTORIAL);
         }
     }
 
@@ -84,7 +84,7 @@ public class GameManager : MonoBehaviour
 
         if(!withoutPauseWindow)
         {
-            WindowManager.instance.show(WindowType.PAUSE);    
+            WindowManager.instance.show(WindowManager.PAUSE);    
         }        
     }
 
@@ -128,7 +128,7 @@ public class GameManager : MonoBehaviour
 
     private void showProperWindow()
     {
-        WindowManager.instance.show(WindowType.RESULT);
+        WindowManager.instance.show(WindowManager.RESULT);
     }
 
     public void continueGame()

@@ -8,7 +8,7 @@ public class OneMoreChanceEventHandler : MonoBehaviour {
 	}
 	public void showRewardVideo()
 	{
-	
+		ADSManager.Instance.ShowRewardVideo(new EventDelegate(GameManager.instance.onOneMoreChanceRewardVideoEnd));
 	}	
 	
 	public void endGame()

@@ -64,6 +64,7 @@ public class lobbyEventHandler : MonoBehaviour {
 	
 	private void randomSetRateOrFacebookSprite()
 	{
+		rateOrFacebook.spriteName = Random.Range(0, 2).Equals(0) ? rateSpriteName : facebookSpriteName;
 	}
 	
 	public void goInGameScene()

@@ -1,0 +1,6 @@
+public enum AnimState
+{
+	SQUASH,
+	STRETCH,
+	NONE
+}

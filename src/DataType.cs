@@ -1,0 +1,5 @@
+public enum DataType
+{
+	Int,
+	Long
+}

@@ -1,0 +1,6 @@
+public enum MonsterType
+{
+	NORMAL,
+	SPEED,
+	TANK
+}

@@ -1,0 +1,6 @@
+public class TanMath {
+
+	public static float Abs(float value) {
+		return value < 0 ? -value : value;
+	}
+}

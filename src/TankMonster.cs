@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The tank monster; Monster sets its stats by type.
+/// </summary>
+public class TankMonster : Monster
+{
+}

@@ -1,0 +1,57 @@
+// Stand-in for the Unity engine: UnityEngine.UI.Image, the event system's pointer interfaces and
+// PointerEventData (the host delivers the events), and UnityEvent. Not the engine.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.UI
+{
+	public class Image : Behaviour
+	{
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class PointerEventData
+	{
+		public int pointerId { get; set; }
+		public Vector2 position { get; set; }
+	}
+
+	public interface IEventSystemHandler
+	{
+	}
+
+	public interface IPointerDownHandler : IEventSystemHandler
+	{
+		void OnPointerDown(PointerEventData eventData);
+	}
+
+	public interface IPointerUpHandler : IEventSystemHandler
+	{
+		void OnPointerUp(PointerEventData eventData);
+	}
+
+	public interface IDragHandler : IEventSystemHandler
+	{
+		void OnDrag(PointerEventData eventData);
+	}
+}
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	[Serializable]
+	public class UnityEvent
+	{
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+
+		public void Invoke()
+		{
+			foreach (UnityAction call in listeners.ToArray()) call();
+		}
+	}
+}
