@@ -16,16 +16,7 @@ public class ADSManager : MonoBehaviour
 
 	public static ADSManager Instance
 	{
-		get
-		{
-			if (instance == null)
-			{
-				GameObject go = new GameObject("ADSManager");
-				DontDestroyOnLoad(go);
-				instance = go.AddComponent<ADSManager>();
-			}
-			return instance;
-		}
+		get { return ServiceObject.get(ref instance); }
 	}
 
 	public bool isPlayingVideo { get { return onVideoEnd != null; } }

@@ -13,16 +13,7 @@ public class IapManager : MonoBehaviour
 
 	public static IapManager Instance
 	{
-		get
-		{
-			if (instance == null)
-			{
-				GameObject go = new GameObject("IapManager");
-				DontDestroyOnLoad(go);
-				instance = go.AddComponent<IapManager>();
-			}
-			return instance;
-		}
+		get { return ServiceObject.get(ref instance); }
 	}
 
 	public void answerPaidForTest()

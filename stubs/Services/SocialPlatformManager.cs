@@ -14,16 +14,7 @@ public class SocialPlatformManager : MonoBehaviour
 
 	public static SocialPlatformManager Instance
 	{
-		get
-		{
-			if (instance == null)
-			{
-				GameObject go = new GameObject("SocialPlatformManager");
-				DontDestroyOnLoad(go);
-				instance = go.AddComponent<SocialPlatformManager>();
-			}
-			return instance;
-		}
+		get { return ServiceObject.get(ref instance); }
 	}
 
 	public void ReportLeaderBoardScore(long score)
