@@ -267,7 +267,7 @@ public static class InGameScene
 		button("Credit", resultGo.transform, call(resultWindow, "showCredit"));
 		button("Rank", resultGo.transform, call(resultWindow, "showRank"));
 		button("Achievement", resultGo.transform, call(resultWindow, "showAchievement"));
-		// The reward animation sends coins flying to the coin label.
+		// The reward animation sends coins flying to the coin label, where they go back to their pool.
 		GameObject rewardAnim = ui("RewardAnim", resultGo.transform, false);
 		RewardSomething reward = add<RewardSomething>(rewardAnim);
 		reward.minSomethingNum = 3;
@@ -275,7 +275,11 @@ public static class InGameScene
 		reward.moveTargetUITrans = resultWindow.currentCoinLabel.transform;
 		reward.rewardPool = pool("RewardCoins", root, 6, parent => {
 			GameObject coin = ui("RewardCoin", parent);
-			add<Move>(coin).onlyRunGameIdle = false;
+			Move move = add<Move>(coin);
+			move.onlyRunGameIdle = false;
+			Quiter quiter = add<Quiter>(coin);
+			quiter.target = coin;
+			move.onInstantMoveEnd = call(quiter, "quit");
 			return coin;
 		});
 		TweenReseter rewardPlay = add<TweenReseter>(rewardAnim);
