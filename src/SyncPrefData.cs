@@ -18,8 +18,7 @@ public class SyncPrefData : MonoBehaviour {
 			dataText = intValue.ToString();
 			break;
 		case DataType.Long:
-			// Stored into a float, so large long values lose precision before display.
-			float longValue = PrefManager.instance.getLongValue(prefName);
+			long longValue = PrefManager.instance.getLongValue(prefName);
 			dataText = longValue.ToString();
 			break;
 		}

@@ -34,7 +34,7 @@ public class TimeCountDown : MonoBehaviour {
 	public void displayTime() {
 		ifCountDownMeetZeroThenReset();
 
-		// Days are ignored, so a gap longer than a day counts only its remainder.
+		// A gap of timeSec or more has been reset just above, so whole days never reach this count.
 		int totalRestTime = difference.Hours * 3600 + difference.Minutes * 60 + difference.Seconds;
 		int result = timeSec - totalRestTime;
 		int hours = result / 3600;
@@ -48,7 +48,7 @@ public class TimeCountDown : MonoBehaviour {
 		currentDate = DateTime.Now;
 		difference = currentDate.Subtract(oldDate);
 		// With timeSec below 3600 the threshold is 0 and every call resets.
-		if(difference.Hours >= (timeSec / 3600)) {
+		if(difference.TotalHours >= (timeSec / 3600)) {
 			reset();
 			if (null != onMeetZero) {
 				onMeetZero.Execute();
@@ -61,5 +61,6 @@ public class TimeCountDown : MonoBehaviour {
 		long temp = DateTime.Now.ToBinary();
 		PlayerPrefs.SetString(PREF_PIVOT_TIME, temp.ToString());
 		oldDate = DateTime.FromBinary(temp);
+		difference = TimeSpan.Zero;
 	}
 }
