@@ -19,8 +19,6 @@ public class ADSManager : MonoBehaviour
 		get { return ServiceObject.get(ref instance); }
 	}
 
-	public bool isPlayingVideo { get { return onVideoEnd != null; } }
-
 	public void ShowInterstitial()
 	{
 		interstitialsShown++;

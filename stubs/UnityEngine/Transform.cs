@@ -40,8 +40,6 @@ namespace UnityEngine
 			get { return parentTransform is null ? this : parentTransform.root; }
 		}
 
-		public int childCount { get { return children.Count; } }
-
 		public Transform GetChild(int index) { return children[index]; }
 
 		public Transform FindChild(string name)
