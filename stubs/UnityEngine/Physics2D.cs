@@ -147,16 +147,7 @@ namespace UnityEngine
 
 		static List<Collider2D> colliders()
 		{
-			List<Collider2D> list = new List<Collider2D>();
-			foreach (GameObject go in Host.snapshot())
-			{
-				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components)
-				{
-					if (c is Collider2D && ((Collider2D)c).enabled && !c.destroyed) list.Add((Collider2D)c);
-				}
-			}
-			return list;
+			return new List<Collider2D>(Array.FindAll(Object.FindObjectsOfType<Collider2D>(), c => c.enabled));
 		}
 
 		internal static void step()
