@@ -16,10 +16,10 @@ public class ShadowMaker : MonoBehaviour {
 	LayerMask layerMask;
 
 	void Start() {
-		StartCoroutine("setShadowPosition");
-
 		// Only colliders on the Collision layer can receive the shadow.
 		layerMask = LayerMask.GetMask(new string[]{ "Collision"});
+
+		StartCoroutine("setShadowPosition");
 
 		// The shadow borrows the current character's sprite, so the saved index must be within
 		// infos.

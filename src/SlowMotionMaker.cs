@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// On the sensor that is on only during a dash. A monster coming near slows time through TimeEffector
-/// and its leaving brings time back; Time.timeScale follows TimeEffector while the sensor is on.
+/// and its leaving brings time back; Time.timeScale follows TimeEffector while the sensor is on and the
+/// game is not paused.
 /// </summary>
 public class SlowMotionMaker : MonoBehaviour
 {
@@ -12,7 +13,9 @@ public class SlowMotionMaker : MonoBehaviour
 	public float fastDuration = 0.1f;
 
 	private void Update() {
-		Time.timeScale = TimeEffector.instance.TimeScale;
+		if (!GameManager.instance.gameState.Equals (GameState.PAUSE)) {
+			Time.timeScale = TimeEffector.instance.TimeScale;
+		}
 	}
 
 	private void OnDisable() {

@@ -235,12 +235,19 @@ public class HelperTests : GameTest
 		Host.Run(1.1f);
 		Assert.Equal(Vector3.zero, window.transform.localScale);
 		var option = SelectMultiItemScene.option;
-		for (int y = 1; y >= 0; y--)
-		{
-			option.toggle();
-			Host.Run(1.1f);
-			Assert.Equal(y, option.optionGroup.transform.localScale.y);
-		}
+		option.toggle();
+		Host.Run(1.1f);
+		Assert.Equal(1, option.optionGroup.transform.localScale.y);
+		// Clicked again while it is still closing, it opens again.
+		option.toggle();
+		Host.Run(0.3f);
+		option.toggle();
+		Host.Run(1.1f);
+		Assert.True(option.isShowing);
+		Assert.Equal(1, option.optionGroup.transform.localScale.y);
+		option.toggle();
+		Host.Run(1.1f);
+		Assert.Equal(0, option.optionGroup.transform.localScale.y);
 
 		var batcher = add<Batcher>(obj("Batcher"));
 		batcher.jobList.Add(probe("a"));

@@ -318,14 +318,14 @@ public class RoundTests : GameTest
 	}
 
 	/// Drags from the screen centre by the pixel offset and lifts: the dash goes the other way.
-	static void dash(float dx, float dy)
+	internal static void dash(float dx, float dy)
 	{
 		Host.PointerDown(panel, at(C));
 		Host.Drag(panel, at(C + new Vector2(dx, dy)));
 		Host.PointerUp(panel, at(C));
 	}
 
-	static void until(Func<bool> done)
+	internal static void until(Func<bool> done)
 	{
 		for (int i = 0; i < 300 && !done(); i++) Host.Step();
 	}

@@ -90,6 +90,14 @@ public class ScreenTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(windows.isShowing(WindowManager.PAUSE));
 
+		RoundTests.dash(0, -430);
+		RoundTests.until(() => InGameScene.samurai.slowMotionSensor.activeSelf);
+		InGameScene.pauseButton.OnClick();
+		Host.Run(0.5f);
+		Assert.Equal(0f, Time.timeScale);
+		click(pw, "Resume");
+		Assert.Equal(1f, Time.timeScale);
+
 		InGameScene.pauseButton.OnClick();
 		click(pw, "Lobby");
 		Assert.Equal(1f, Time.timeScale);

@@ -124,6 +124,7 @@ public class ShopTests : GameTest
 		pref.setIntValue("character2", 1);
 		pref.setIntValue("currentCharacter", 2);
 		load("VerticalScroll");
+		Assert.Equal(-5.2f, VerticalScrollScene.shadow.position.y, 3);
 		ScrollViewManager scroll = VerticalScrollScene.scroll;
 		GameObject[] items = VerticalScrollScene.items;
 		Assert.Equal(Color.white, scroll.characterSprites[0].color);

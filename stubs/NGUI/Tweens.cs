@@ -18,8 +18,8 @@ public abstract class UITweener : MonoBehaviour
 
 	public void PlayReverse() { play(-1f); }
 
-	/// Plays back toward the start when it has moved off it, forward otherwise.
-	public void Toggle() { play(factor > 0f ? -1f : 1f); }
+	/// Reverses the direction it plays in; forward when it rests at the start.
+	public void Toggle() { play(factor > 0f ? -direction : 1f); }
 
 	void play(float direction)
 	{

@@ -7,7 +7,6 @@ namespace UnityEngine
 	/// An orthographic camera looking down z; main is the active one tagged MainCamera.
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
@@ -84,23 +83,12 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots.Add(clip); }
 	}
 
-	public struct AnimatorStateInfo
-	{
-		internal string state;
-
-		public bool IsName(string name) { return state == name; }
-	}
-
-	/// Keeps the state it was told to play; no clips run.
+	/// No clips run: playing a state changes nothing.
 	public class Animator : Behaviour
 	{
-		string state;
-
 		public float speed = 1f;
 
-		public void Play(string stateName) { state = stateName; }
-
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
+		public void Play(string stateName) { }
 	}
 
 	public enum RenderMode

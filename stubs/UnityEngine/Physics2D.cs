@@ -9,7 +9,6 @@ namespace UnityEngine
 	public abstract class Collider2D : Behaviour
 	{
 		public Vector2 offset;
-		public bool isTrigger = true;
 
 		internal Vector2 center { get { return transform.TransformPoint(offset); } }
 

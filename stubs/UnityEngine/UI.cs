@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: UnityEngine.UI.Image, the event system's pointer interfaces and
 // PointerEventData (the host delivers the events), and UnityEvent. Not the engine.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
@@ -40,18 +39,10 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
-
+	/// Its listeners are set in the editor, and no scene here gives it any.
 	[Serializable]
 	public class UnityEvent
 	{
-		readonly List<UnityAction> listeners = new List<UnityAction>();
-
-		public void AddListener(UnityAction call) { listeners.Add(call); }
-
-		public void Invoke()
-		{
-			foreach (UnityAction call in listeners.ToArray()) call();
-		}
+		public void Invoke() { }
 	}
 }
