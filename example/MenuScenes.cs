@@ -60,6 +60,7 @@ public static class LobbyScene
 		hidden.hiddenSwordIndex = 24;
 		hidden.getHiddenDialog = add<DialogManager>(hiddenGo);
 		add<HiddenItemDialogEventHandler>(hiddenGo);
+		button("Close", hiddenGo.transform, call(hidden.getHiddenDialog, "hide"));
 
 		lobby = add<lobbyEventHandler>(obj("Lobby"));
 		lobby.hiddenDialog = hiddenGo;
@@ -193,6 +194,13 @@ public static class SelectMultiItemScene
 		toaster.messagePool = pool("Toasts", root, 4, parent => {
 			GameObject toast = ui("Toast", parent);
 			add<UILabel>(toast);
+			// Each toast fades, then hides itself back into its pool.
+			TweenAlpha fade = add<TweenAlpha>(toast);
+			fade.to = 0;
+			Quiter quiter = add<Quiter>(toast);
+			quiter.target = toast;
+			fade.onFinished.Add(call(quiter, "quit"));
+			add<TweenReseter>(toast).tweens = new UITweener[] { fade };
 			return toast;
 		});
 
@@ -248,9 +256,12 @@ public static class SelectMultiItemScene
 		button("Gacha", storeTab.transform, call(inventory, "showGacha"));
 		button("SpecialSword", magicTab.transform, call(inventory, "goSpecialSword"));
 		button("Back", root, call(inventory, "backToHome"));
-		countDown = add<TimeCountDown>(ui("FreeGacha", storeTab.transform));
+		GameObject freeGacha = ui("FreeGacha", storeTab.transform);
+		countDown = add<TimeCountDown>(freeGacha);
 		countDown.display = label("FreeGachaTime", storeTab.transform);
 		countDown.timeSec = 7200;
+		// Added after the countdown, so that the countdown has read its saved pivot before the first tick.
+		add<TimeTicker>(freeGacha).onTick = new EventDelegate[] { call(countDown, "displayTime") };
 
 		// The three legend swords unlock Karl's sword, which has no buy button.
 		EventSender updateUI = add<EventSender>(obj("UpdateUISender"));

@@ -158,6 +158,8 @@ public class ShopTests : GameTest
 		LobbyScene.hiddenButton.OnClick();
 		Assert.True(LobbyScene.lobby.hiddenDialog.activeSelf);
 		Assert.Equal(1, pref.getIntValue("sword24"));
+		LobbyScene.lobby.hiddenDialog.GetComponentInChildren<UIButton>().OnClick();
+		Assert.False(LobbyScene.lobby.hiddenDialog.activeSelf);
 	}
 
 	[Fact]
@@ -174,6 +176,9 @@ public class ShopTests : GameTest
 		S.tabs.store.OnClick();
 		Host.Step();
 		Assert.Equal("01:29:30", S.countDown.display.text);
+		S.countDown.display.text = "";
+		Host.Run(1f);
+		Assert.StartsWith("01:29:", S.countDown.display.text);
 
 		// A pivot a day and an hour ago is past the two hours too.
 		PlayerPrefs.SetString("pivotTime", DateTime.Now.AddHours(-25).ToBinary().ToString());
@@ -210,6 +215,13 @@ public class ShopTests : GameTest
 		S.legends[0].select();
 		S.karl.select();
 		Assert.Equal("Don't have", ToastMessenger.instance.messagePool.ObjectList[1].GetComponent<UILabel>().text);
+		// Toasts fade back into their pool of four, so a fifth still comes.
+		for (int i = 0; i < 3; i++)
+		{
+			Host.Run(0.5f);
+			S.legends[0].select();
+		}
+		Assert.Equal(3, ToastMessenger.instance.messagePool.ObjectList.FindAll(t => t.activeSelf).Count);
 		Assert.Equal(5, pref.getIntValue("currentSword"));
 		Assert.Empty(SoundManager.instance.effectAudioSource.oneShots);
 	}
