@@ -154,12 +154,9 @@ public static class InGameScene
 		// Sparks grow, then hide themselves back into their pool.
 		GameObject sparks = pool("SparkPool", null, 10, parent => {
 			GameObject spark = obj("Spark", parent);
-			TweenScale grow = add<TweenScale>(spark);
+			TweenScale grow = hideWhenDone(add<TweenScale>(spark));
 			grow.to = new Vector3(2, 2, 1);
 			grow.duration = 0.3f;
-			Quiter quiter = add<Quiter>(spark);
-			quiter.target = spark;
-			grow.onFinished.Add(call(quiter, "quit"));
 			add<TweenReseter>(spark).tweens = new UITweener[] { grow };
 			return spark;
 		}).gameObject;

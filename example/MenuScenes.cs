@@ -92,8 +92,7 @@ public static class LobbyScene
 		CherryBlossomMaker petals = add<CherryBlossomMaker>(obj("CherryBlossomMaker"));
 		petals.CherryBlossomPool = new EZObjectPool[] { pool("Petals", null, 8, parent => {
 			GameObject petal = obj("Petal", parent);
-			add<TweenPosition>(petal).onFinished.Add(call(add<Quiter>(petal), "quit"));
-			petal.GetComponent<Quiter>().target = petal;
+			hideWhenDone(add<TweenPosition>(petal));
 			return petal;
 		}) };
 		petals.minFromXPosition = -9;
@@ -195,11 +194,8 @@ public static class SelectMultiItemScene
 			GameObject toast = ui("Toast", parent);
 			add<UILabel>(toast);
 			// Each toast fades, then hides itself back into its pool.
-			TweenAlpha fade = add<TweenAlpha>(toast);
+			TweenAlpha fade = hideWhenDone(add<TweenAlpha>(toast));
 			fade.to = 0;
-			Quiter quiter = add<Quiter>(toast);
-			quiter.target = toast;
-			fade.onFinished.Add(call(quiter, "quit"));
 			add<TweenReseter>(toast).tweens = new UITweener[] { fade };
 			return toast;
 		});
