@@ -190,7 +190,8 @@ public static class SelectMultiItemScene
 		Transform root = uiRoot();
 		soundManager("shop", "changeSword");
 		ToastMessenger toaster = add<ToastMessenger>(obj("ToastMessenger"));
-		toaster.messagePool = pool("Toasts", root, 4, parent => {
+		// Its pool is its child, so the toasts are kept with the messenger across scenes.
+		toaster.messagePool = pool("Toasts", toaster.transform, 4, parent => {
 			GameObject toast = ui("Toast", parent);
 			add<UILabel>(toast);
 			// Each toast fades, then hides itself back into its pool.

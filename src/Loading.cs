@@ -17,6 +17,7 @@ public class Loading : MonoBehaviour {
 	public void showWindow(float time = -1)
 	{
 		this.gameObject.SetActive(true);
+		this.CancelInvoke("closeWindow");
 		
 		// With a time of 0 or less, including the default -1, the window stays open until
 		// closeWindow is called.

@@ -66,9 +66,10 @@ public class RandomParticleMaker : MonoBehaviour {
 			
 			// UI particles are parented under uiRootTransform, so their ranges are local units of
 			// that parent.
-			particlePool.TryGetNextObject(Vector3.zero, rotationQuater, out particle);
-			particle.transform.parent = uiRootTransform;
-			particle.transform.localPosition = new Vector3(randomX, randomY, z);
+			if (particlePool.TryGetNextObject(Vector3.zero, rotationQuater, out particle)) {
+				particle.transform.parent = uiRootTransform;
+				particle.transform.localPosition = new Vector3(randomX, randomY, z);
+			}
 		}
 		else//in perspective visible area
 		{

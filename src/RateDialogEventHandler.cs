@@ -15,7 +15,11 @@ public class RateDialogEventHandler : MonoBehaviour {
 		{
 			onBeforeGoToRate.Execute();	
 		}
+#if UNITY_IOS
+		Application.OpenURL(iosUrl);
+#else
 		Application.OpenURL(androidUrl);
+#endif
 		// cancel hides the dialog and fires onCancel, so after rating both callbacks run in that
 		// order.
 		cancel();

@@ -4,7 +4,7 @@ public class SwitchedUI : MonoBehaviour {
 
 	public UITweener[] anim;
 	public bool playOnAwake;
-	private bool isFirstPlayingAnim;
+	private bool isFirstPlayingAnim = true;
 	private bool isOriginUIOnScreen = true;
 
 	/// <summary>
@@ -26,8 +26,6 @@ public class SwitchedUI : MonoBehaviour {
 		IfDisableThenEnableAnim();
 		if (isOriginUIOnScreen) {
 			for (int i = 0; i < anim.Length; i ++) {
-				// isFirstPlayingAnim stays false when playOnAwake is on, so forward playback then
-				// never happens.
 				if (isFirstPlayingAnim) {
 
 					anim[i].PlayForward();

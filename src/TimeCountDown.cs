@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Counts down timeSec from a stored pivot time and restarts when hours elapsed reach timeSec/3600.
+/// Counts down timeSec from a stored pivot time and restarts when timeSec seconds have elapsed.
 /// </summary>
 public class TimeCountDown : MonoBehaviour {
 
@@ -34,8 +34,7 @@ public class TimeCountDown : MonoBehaviour {
 	public void displayTime() {
 		ifCountDownMeetZeroThenReset();
 
-		// A gap of timeSec or more has been reset just above, so whole days never reach this count.
-		int totalRestTime = difference.Hours * 3600 + difference.Minutes * 60 + difference.Seconds;
+		int totalRestTime = difference.Days * 86400 + difference.Hours * 3600 + difference.Minutes * 60 + difference.Seconds;
 		int result = timeSec - totalRestTime;
 		int hours = result / 3600;
 		int minutes = (result - hours * 3600) / 60;
@@ -47,8 +46,7 @@ public class TimeCountDown : MonoBehaviour {
 	void ifCountDownMeetZeroThenReset() {
 		currentDate = DateTime.Now;
 		difference = currentDate.Subtract(oldDate);
-		// With timeSec below 3600 the threshold is 0 and every call resets.
-		if(difference.TotalHours >= (timeSec / 3600)) {
+		if(difference.TotalSeconds >= timeSec) {
 			reset();
 			if (null != onMeetZero) {
 				onMeetZero.Execute();

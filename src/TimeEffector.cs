@@ -75,9 +75,9 @@ public class TimeEffector : MonoBehaviour {
         // duration are stored either way.
         if(!isAlreadyDidEffect(slowTo))
         {
-            // The opposite ease is stopped first so that two coroutines never write timeScale at
-            // once.
+            // Both eases are stopped first so that two coroutines never write timeScale at once.
             StopCoroutine(FAST);
+            StopCoroutine(SLOW);
             StartCoroutine(SLOW);
         }
     }
@@ -90,6 +90,7 @@ public class TimeEffector : MonoBehaviour {
         if(!isAlreadyDidEffect(fastTo))
         {
             StopCoroutine(SLOW);
+            StopCoroutine(FAST);
             StartCoroutine(FAST);
         }
     }

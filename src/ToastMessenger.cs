@@ -10,20 +10,19 @@ public class ToastMessenger : MonoBehaviour {
 
 	public static ToastMessenger instance { get; set;}
 	public EZObjectPool messagePool;
-	/// <summary>
-	/// Per instance, so it is false in every Awake; the clone branch never runs.
-	/// </summary>
-	bool created = false;
 
+	/// <summary>
+	/// The first messenger is kept across scenes and stays the instance; one made while it lives is
+	/// destroyed.
+	/// </summary>
 	void Awake() {
-		if(!created) {
+		if(instance == null) {
 			DontDestroyOnLoad(this.gameObject);
-			created = true;
 		} else {
 			Destroy(this.gameObject); // 클론을 파괴합니다.
+			return;
 		}
 
-		// The newest instance always replaces the static reference.
 		instance = this.GetComponent<ToastMessenger>();
 	}
 

@@ -53,7 +53,7 @@ public class TouchPad : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoint
 	}
 
 	/// <summary>
-	/// While UI is on, input only resets the pad.
+	/// While UI is on, input only resets the pad and ends a command its own touch began.
 	/// </summary>
 	public void OnPointerDown(PointerEventData eventData) {
 		if (isUIOn) {
@@ -77,6 +77,10 @@ public class TouchPad : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoint
 
 	public void OnDrag(PointerEventData eventData) {
 		if (isUIOn) {
+			if (touchID == eventData.pointerId) {
+				isCommandEnd = true;
+				targetingSystem.endGuideLine();
+			}
 			Reset();
 			return;
 		}
@@ -106,6 +110,10 @@ public class TouchPad : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoint
 
 	public void OnPointerUp(PointerEventData eventData) {
 		if (isUIOn) {
+			if (touchID == eventData.pointerId) {
+				isCommandEnd = true;
+				targetingSystem.endGuideLine();
+			}
 			Reset();
 			return;
 		}

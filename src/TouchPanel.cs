@@ -54,6 +54,7 @@ public class TouchPanel : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
 		}
 		// 열 수 없는 곳이 몇 곳인데 다 쓰기 귀찮다.
 		if (isUIOn) {
+			touchPad.OnPointerUp(eventData);
 			Reset();
 			return;
 		}
@@ -73,6 +74,7 @@ public class TouchPanel : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoi
 		}
 		// 열 수 없는 곳이 몇 곳인데 다 쓰기 귀찮다.
 		if (isUIOn) {
+			touchPad.OnDrag(eventData);
 			Reset();
 			return;
 		}

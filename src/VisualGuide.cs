@@ -27,7 +27,7 @@ public class VisualGuide : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Deactivating in OnEnable keeps guides with showOnAwake off hidden after tab switches.
+	/// Rechecking in OnEnable keeps guides whose step has passed hidden after tab switches.
 	/// </summary>
 	void OnEnable() {
 		if (!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey(prefName)) {
@@ -35,7 +35,7 @@ public class VisualGuide : MonoBehaviour {
 		}
 		// tab전환 등의 이유로 인해 이미 처리된 것이 다시 불려지는 것을
 		// 방지하는 작업들 
-		if (showOnAwake) {
+		if (showOnAwake || isTimingToShow) {
 			show();
 		} else {
 			hide();

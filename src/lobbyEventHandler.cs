@@ -122,7 +122,11 @@ public class lobbyEventHandler : MonoBehaviour {
 		} 
 		else 
 		{
+#if UNITY_IOS
+			Application.OpenURL(iosUrl);
+#else
 			Application.OpenURL(androidUrl);
+#endif
 		}
 	}
 	

@@ -76,7 +76,8 @@ public class HelperTests : GameTest
 		box();
 		touch(100, 100, Began);
 		Assert.Empty(log);
-		touch(560, 980, Moved);
+		touch(560, 980, Began);
+		touch(560, 980, Stationary);
 		Assert.Single(log, "box");
 
 		var sound = add<PlaySoundOnPressing>(obj("Sound"));
@@ -104,6 +105,17 @@ public class HelperTests : GameTest
 		Assert.Equal(0.6f, time.TimeScale, 1);
 		Host.Run(0.3f);
 		Assert.Equal(1f, time.TimeScale);
+		// A second slow motion a frame into an ease replaces it, so time only slows.
+		time.doSlowMotion(0.2f, 0.2f);
+		Host.Step();
+		time.doSlowMotion(0.5f, 2);
+		float last = 1;
+		for (int i = 0; i < 30; i++)
+		{
+			Host.Step();
+			Assert.True(time.TimeScale <= last);
+			last = time.TimeScale;
+		}
 
 		var body = obj("Body").transform;
 		var sq = add<SquashAndStretch>(body.gameObject);
@@ -220,6 +232,20 @@ public class HelperTests : GameTest
 			Host.Run(1.1f);
 			Assert.Equal(y, panel.transform.localPosition.y);
 		}
+		// With playOnAwake the tween has played forward already, and the switches go on toggling.
+		var shown = obj("Shown", null, false);
+		var slideIn = add<TweenPosition>(shown);
+		slideIn.to = v(0, 100);
+		var awakeSwitch = add<SwitchedUI>(shown);
+		awakeSwitch.anim = new UITweener[] { slideIn };
+		awakeSwitch.playOnAwake = true;
+		shown.SetActive(true);
+		foreach (int y in new[] { 100, 0, 100 })
+		{
+			awakeSwitch.switchUI();
+			Host.Run(1.1f);
+			Assert.Equal(y, shown.transform.localPosition.y);
+		}
 
 		var window = obj("Window", null, false);
 		var grow = add<TweenScale>(window);
@@ -328,6 +354,12 @@ public class HelperTests : GameTest
 		toasts.toastOnce("Welcome");
 		Assert.Equal(new[] { "Hi", "Welcome" }, toasts.messagePool.ObjectList.FindAll(t => t.activeSelf).ConvertAll(t => t.GetComponent<UILabel>().text));
 		Assert.Single(SoundManager.instance.effectAudioSource.oneShots);
+		// Back in the shop, the kept messenger still toasts and no second one stays.
+		load("lobby");
+		load("SelectMultiItem");
+		Assert.Single(Object.FindObjectsOfType<ToastMessenger>());
+		ToastMessenger.instance.toast("Again");
+		Assert.Contains(ToastMessenger.instance.messagePool.ObjectList, t => t.activeSelf && t.GetComponent<UILabel>().text == "Again");
 	}
 
 	[Fact]

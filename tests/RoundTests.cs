@@ -195,6 +195,21 @@ public class RoundTests : GameTest
 		Assert.True(pad.isCommandEnd);
 		Assert.False(InGameScene.targeting.guidePlayer.activeSelf);
 		Assert.Equal(0, InGameScene.turnManager.getTurn());
+		// A touch that UI cuts off, dragged or not, ends its command so the next touch is taken.
+		Host.PointerDown(panel, at(C));
+		InGameScene.touchPanel.onUIOn();
+		Host.PointerUp(panel, at(C));
+		Assert.True(pad.isCommandEnd);
+		InGameScene.touchPanel.onUIOff();
+		Host.PointerDown(panel, at(C));
+		Host.Drag(panel, at(C + new Vector2(430, 0)));
+		Host.Step();
+		Assert.NotNull(VectorLine.lastDrawn);
+		InGameScene.touchPanel.onUIOn();
+		Host.Drag(panel, at(C));
+		Host.PointerUp(panel, at(C));
+		Assert.True(pad.isCommandEnd);
+		Assert.Null(VectorLine.lastDrawn);
 	}
 
 	[Fact]

@@ -173,6 +173,15 @@ public class ShopTests : GameTest
 		PlayerPrefs.SetString("pivotTime", DateTime.Now.AddSeconds(-1830).ToBinary().ToString());
 		Host.Step();
 		Assert.True(S.magicGuide.gameObject.activeSelf);
+		// A guide hidden on awake shows when asked at its step.
+		GameObject later = obj("LaterGuide", null, false);
+		VisualGuide laterGuide = add<VisualGuide>(later);
+		laterGuide.prefName = "didVisualGuide";
+		laterGuide.sequence = 1;
+		later.SetActive(true);
+		Assert.False(later.activeSelf);
+		laterGuide.show();
+		Assert.True(later.activeSelf);
 		S.tabs.store.OnClick();
 		Host.Step();
 		Assert.Equal("01:29:30", S.countDown.display.text);
@@ -191,6 +200,14 @@ public class ShopTests : GameTest
 		Assert.Equal("02:00:00", S.countDown.display.text);
 		long pivot = Convert.ToInt64(PlayerPrefs.GetString("pivotTime"));
 		Assert.True((DateTime.Now - DateTime.FromBinary(pivot)).TotalSeconds < 5);
+
+		// A length of 25.5 hours, 25 hours in, has half an hour left.
+		PlayerPrefs.SetString("pivotTime", DateTime.Now.AddHours(-25).ToBinary().ToString());
+		Host.LoadScene("SelectMultiItem");
+		S.tabs.store.OnClick();
+		S.countDown.timeSec = 91800;
+		Host.Step();
+		Assert.Equal("00:30:00", S.countDown.display.text);
 	}
 
 	[Fact]

@@ -263,6 +263,11 @@ namespace UnityEngine
 			invokes.Add(new Coroutine { owner = b, methodName = methodName, resumeTime = Time.exactTime + time });
 		}
 
+		internal static void cancelInvoke(MonoBehaviour b, string methodName)
+		{
+			invokes.RemoveAll(c => c.owner == (object)b && c.methodName == methodName);
+		}
+
 		static void runInvokes()
 		{
 			foreach (Coroutine due in invokes.ToArray())

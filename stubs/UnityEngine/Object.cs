@@ -264,6 +264,8 @@ namespace UnityEngine
 		/// Runs the method after time seconds of scaled time, even if the object is inactive by then.
 		public void Invoke(string methodName, float time) { Host.invoke(this, methodName, time); }
 
+		public void CancelInvoke(string methodName) { Host.cancelInvoke(this, methodName); }
+
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.startCoroutine(this, routine, null); }
 
 		public Coroutine StartCoroutine(string methodName)
