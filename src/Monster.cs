@@ -107,7 +107,7 @@ public class Monster : MonoBehaviour
 		sprite.sortingOrder = Monster.VALUE_ORDER_IN_LAYER_DEAD;
 		gameObject.layer = defaultLayer;
 		// Returns to the pool 0.6 seconds after death, leaving time for the fly-away animation.
-		Invoker.InvokeDelayed (new Invokable (returnToPool), returnToPoolSec);
+		Invoker.InvokeDelayed (returnToPool, returnToPoolSec);
 		CameraShaker.Instance.ShakeOnce (1.3f, 20, 0.1f, 0.2f);
 		move.isTrackingTargetMove = false;
 		playDeadAnim (); 
@@ -127,8 +127,7 @@ public class Monster : MonoBehaviour
 	}
 
 	protected void headToPlayerDirection() {
-		Vector2 playerPos = (Vector2)playerTrans.position;
-		TanUtil.headTo2D (thisTrans, playerPos);
+		TanUtil.headTo2D (thisTrans, playerTrans.position);
 	}
 
 	protected virtual void returnToPool()

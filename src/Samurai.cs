@@ -43,7 +43,7 @@ public class Samurai : MonoBehaviour
 		thisTrans = transform;
 		thisSprite = GetComponent<SpriteRenderer> ();
 		animator = GetComponent<Animator> ();
-		move.onInstantMoveEnd = new EventDelegate (new EventDelegate.Callback(onMoveEnd));
+		move.onInstantMoveEnd = new EventDelegate (onMoveEnd);
 		swordTrajectory = swordTrajectoryObj.GetComponent<SwordTrajectory> ();
 		setAttackAngle ();
 	}
@@ -64,7 +64,7 @@ public class Samurai : MonoBehaviour
 		slowMotionSensor.SetActive (true);
 		move.moveInstantTarget (targetingSystem.getMoveTargetPos (), 30);
 		// Reassigned each dash, because onMoveEnd and the shield path clear it.
-		move.onInstantMoveEnd = new EventDelegate (new EventDelegate.Callback (onMoveEnd));
+		move.onInstantMoveEnd = new EventDelegate (onMoveEnd);
 		// Sets the game state to IDLE for the dash, the state in which idle-only movement runs.
 		startTheWorld ();
 	}
@@ -87,7 +87,7 @@ public class Samurai : MonoBehaviour
 		animator.Play ("anim_player_idle");
 		// Cleared so a second move end cannot start another slash.
 		move.onInstantMoveEnd = null;
-		Invoker.InvokeDelayed (new Invokable (baldo), 0.2f);
+		Invoker.InvokeDelayed (baldo, 0.2f);
 		slowMotionSensor.SetActive (false);
 	}
 
@@ -132,10 +132,10 @@ public class Samurai : MonoBehaviour
 				returnTime = 2.0f;
 				break;
 			}
-			Invoker.InvokeDelayed (new Invokable (onAttackEnd), returnTime);
+			Invoker.InvokeDelayed (onAttackEnd, returnTime);
 		} else {
 			// A normal slash ends the turn after 0.2 seconds.
-			Invoker.InvokeDelayed (new Invokable (onAttackEnd), 0.2f);
+			Invoker.InvokeDelayed (onAttackEnd, 0.2f);
 		}
 	}
 
@@ -166,7 +166,7 @@ public class Samurai : MonoBehaviour
 				sheild.useShieldSkill ();
 				animator.Play ("anim_player_idle");
 				slowMotionSensor.SetActive (false);
-				Invoker.InvokeDelayed (new Invokable (onAttackEnd), 2.0f);
+				Invoker.InvokeDelayed (onAttackEnd, 2.0f);
 			} else if(!sheild.isSheildable){
 				shadow.SetActive (false);
 				thisSprite.color = TanUtil.getColorBaseFloat (63, 200, 255, 255);
