@@ -44,19 +44,19 @@ public class GroupGenerator : MonoBehaviour
 		// Slot order must match the INDEX_*_PATTERN_GROUP constants, because indexOfGacha returns
 		// a slot index.
 		genKindProb = new float[3]; 
-		genKindProb [0] = easyProb;
-		genKindProb [1] = normalProb;
-		genKindProb [2] = hardProb;
+		genKindProb [INDEX_EASY_PATTERN_GROUP] = easyProb;
+		genKindProb [INDEX_NORMAL_PATTERN_GROUP] = normalProb;
+		genKindProb [INDEX_HARD_PATTERN_GROUP] = hardProb;
 	}
 
 	public void genMonster() {
-		long currentTurn;
+		long turnStep;
 		// Legendary swords step the period down every 200 turns: 4 until turn 399, 3 for 400-599,
 		// 2 for 600-799. Turn 800 and later keep 2.
 		if(isCurrentSwordLegendary()) {
-			currentTurn = (turnManager.getTurn () / 200);
-			if (currentTurn >=0 && currentTurn <= 3) {
-				switch( (int)currentTurn) {
+			turnStep = turnManager.getTurn () / 200;
+			if (turnStep >=0 && turnStep <= 3) {
+				switch(turnStep) {
 				case 0:
 					genPerTurn = 4;
 					break;
@@ -76,9 +76,9 @@ public class GroupGenerator : MonoBehaviour
 		} else {
 			// Other swords step it every 100 turns: 7 for 100-199, then 6, 5, 4, and 3 from turn
 			// 500. Below turn 100 the inspector value is kept.
-			currentTurn = (turnManager.getTurn () / 100);
-			if (currentTurn >=1 && currentTurn <= 4) {
-				switch( (int)currentTurn - 1) {
+			turnStep = turnManager.getTurn () / 100;
+			if (turnStep >=1 && turnStep <= 4) {
+				switch(turnStep - 1) {
 				case 0:
 					genPerTurn = 7;
 					break;
@@ -106,38 +106,38 @@ public class GroupGenerator : MonoBehaviour
 
 	private bool isCurrentSwordLegendary() {
 		int currentSwordIndex = PrefManager.instance.getIntValue ("currentSword");
-		bool isLight = false;
+		bool isLegendary = false;
 
 		switch (currentSwordIndex) {
 		case 18:
-			isLight = true;
+			isLegendary = true;
 			break;
 		case 19:
-			isLight = true;
+			isLegendary = true;
 			break;
 		case 21:
-			isLight = true;
+			isLegendary = true;
 			break;
 		case 22:
-			isLight = true;
+			isLegendary = true;
 			break;
 		case 20:
-			isLight = true;
+			isLegendary = true;
 			break;
 		case 23:
-			isLight = true;
+			isLegendary = true;
 			break;
 		case 24:
-			isLight = true;
+			isLegendary = true;
 			break;
 		case 25:
-			isLight = true;
+			isLegendary = true;
 			break;
 		default:
-			isLight = false;
+			isLegendary = false;
 			break;
 		}
-		return isLight;
+		return isLegendary;
 	}
 
 	/// <summary>
