@@ -21,7 +21,7 @@ public class SamuraiResult : ResultCollector
 		anim3.PlayForward ();
 		if (scoreID.Equals ("coin")) {
 			// The label text must always be an integer, or int.Parse throws.
-			totalCoin.text = ((int.Parse (totalCoin.text)) + 1).ToString ();
+			totalCoin.text = (int.Parse (totalCoin.text) + 1).ToString ();
 		}
 	}
 

@@ -112,7 +112,7 @@ public class ScrollViewManager : MonoBehaviour {
 		
 		for(int i = 0; i < characterSprites.Length; i++)
 		{
-			if(characterSprites[i].transform.parent.transform.GetInstanceID().Equals(centeredId))
+			if(characterSprites[i].transform.parent.GetInstanceID().Equals(centeredId))
 			{
 				return i;
 			}

@@ -24,9 +24,7 @@ public class TimeCountDown : MonoBehaviour {
 			PlayerPrefs.SetString (PREF_PIVOT_TIME, DEFAULT_TIME);
 		}
 
-		string temp = PlayerPrefs.GetString (PREF_PIVOT_TIME);
-		long temp2 = Convert.ToInt64 (temp);
-		oldDate = DateTime.FromBinary(temp2); 
+		oldDate = DateTime.FromBinary(Convert.ToInt64 (PlayerPrefs.GetString (PREF_PIVOT_TIME)));
 
 		displayTime();
 	}
@@ -56,9 +54,9 @@ public class TimeCountDown : MonoBehaviour {
 
 	public void reset() {
 		// Saved as ToBinary text so the local-time kind survives reload.
-		long temp = DateTime.Now.ToBinary();
-		PlayerPrefs.SetString(PREF_PIVOT_TIME, temp.ToString());
-		oldDate = DateTime.FromBinary(temp);
+		long now = DateTime.Now.ToBinary();
+		PlayerPrefs.SetString(PREF_PIVOT_TIME, now.ToString());
+		oldDate = DateTime.FromBinary(now);
 		difference = TimeSpan.Zero;
 	}
 }

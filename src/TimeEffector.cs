@@ -110,7 +110,7 @@ public class TimeEffector : MonoBehaviour {
         // timeSinceLevelLoad is measured on the scaled clock, so setting Time.timeScale to zero
         // stalls the ease.
         float startTime = Time.timeSinceLevelLoad;
-        float deltaSlowScale = timeScale - (slowTo);
+        float deltaSlowScale = timeScale - slowTo;
         float startTimeScale = timeScale;
 
         onSlowMotion.Invoke();
@@ -140,7 +140,7 @@ public class TimeEffector : MonoBehaviour {
     {
         float startTime = Time.timeSinceLevelLoad;
         // The same linear ease as slowMotion, rising toward fastTo.
-        float deltaFastScale = (fastTo) - timeScale;
+        float deltaFastScale = fastTo - timeScale;
         float startTimeScale = timeScale;
 
         onFastMotion.Invoke();
