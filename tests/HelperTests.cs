@@ -45,7 +45,7 @@ public class HelperTests : GameTest
 	}
 
 	[Fact]
-	public void J19_swipes_repeats_box_touch_and_press_sound()
+	public void swipes_repeats_box_touch_and_press_sound()
 	{
 		load("lobby");
 		swiper();
@@ -93,7 +93,7 @@ public class HelperTests : GameTest
 	}
 
 	[Fact]
-	public void J20_eases_squash_spin_respawn_track_and_reward_flight()
+	public void eases_squash_spin_respawn_track_and_reward_flight()
 	{
 		load("InGame");
 		var time = TimeEffector.instance;
@@ -174,7 +174,7 @@ public class HelperTests : GameTest
 	}
 
 	[Fact]
-	public void J21_pools_texts_petals_and_particles()
+	public void pools_texts_petals_and_particles()
 	{
 		load("lobby");
 		var petals = Object.FindObjectsOfType<CherryBlossomMaker>()[0].CherryBlossomPool[0].ObjectList.FindAll(p => p.activeSelf);
@@ -215,7 +215,7 @@ public class HelperTests : GameTest
 	}
 
 	[Fact]
-	public void J22_tweens_play_both_ways_and_batcher_runs_now()
+	public void tweens_play_both_ways_and_batcher_runs_now()
 	{
 		load("SelectMultiItem");
 		var panel = obj("Panel", null, false);
@@ -284,7 +284,7 @@ public class HelperTests : GameTest
 	}
 
 	[Fact]
-	public void J23_life_moves_by_level_amounts_and_zero_ends_game()
+	public void life_moves_by_level_amounts_and_zero_ends_game()
 	{
 		load("InGame");
 		var life = LifeManager.instance;
@@ -300,7 +300,7 @@ public class HelperTests : GameTest
 	}
 
 	[Fact]
-	public void J24_effects_by_name_bgm_controls_and_saved_mute()
+	public void effects_by_name_bgm_controls_and_saved_mute()
 	{
 		load("InGame");
 		var sound = SoundManager.instance;

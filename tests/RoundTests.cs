@@ -10,7 +10,7 @@ public class RoundTests : GameTest
 	static readonly Vector2 C = new Vector2(540, 960);
 
 	[Fact]
-	public void J1_round_start_shows_tutorial_once_plays_bgm_and_pregenerates_monsters()
+	public void round_start_shows_tutorial_once_plays_bgm_and_pregenerates_monsters()
 	{
 		load("InGame");
 		Assert.True(WindowManager.instance.isShowing(WindowManager.TUTORIAL));
@@ -28,7 +28,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void J2_drag_aims_guide_opposite_the_drag_clamped_to_the_play_area()
+	public void drag_aims_guide_opposite_the_drag_clamped_to_the_play_area()
 	{
 		play();
 		Host.PointerDown(panel, at(new Vector2(300, 500)));
@@ -46,7 +46,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void J3_release_dashes_to_the_target_slashes_the_monster_there_and_ends_the_turn()
+	public void release_dashes_to_the_target_slashes_the_monster_there_and_ends_the_turn()
 	{
 		play();
 		Samurai s = InGameScene.samurai;
@@ -81,7 +81,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void J4_next_turn_spawns_singles_and_groups_shows_kills_fades_guide_and_orders_sprites()
+	public void next_turn_spawns_singles_and_groups_shows_kills_fades_guide_and_orders_sprites()
 	{
 		load("InGame");
 		TurnManager tm = InGameScene.turnManager;
@@ -104,7 +104,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void J5_pooled_monsters_get_their_type_stats_and_chase_and_spin_only_while_the_world_runs()
+	public void pooled_monsters_get_their_type_stats_and_chase_and_spin_only_while_the_world_runs()
 	{
 		load("InGame");
 		Monster n = spawn(0, 0, 10), s = spawn(12, 10, 0), t = spawn(24, 0, -10);
@@ -124,7 +124,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void J6_shield_absorbs_the_first_touch_in_a_slowed_dash_then_a_touch_kills_and_shows_the_result()
+	public void shield_absorbs_the_first_touch_in_a_slowed_dash_then_a_touch_kills_and_shows_the_result()
 	{
 		play();
 		Samurai s = InGameScene.samurai;

@@ -30,7 +30,7 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void J7_result_screen_saves_and_reports_the_round_and_rewards_a_video()
+	public void result_screen_saves_and_reports_the_round_and_rewards_a_video()
 	{
 		int played = StaticData.playTime;
 		SamuraiResultEventHandler w = toResult(7, 4);
@@ -62,7 +62,7 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void J8_pause_stops_time_toggles_sound_from_prefs_resumes_and_leaves()
+	public void pause_stops_time_toggles_sound_from_prefs_resumes_and_leaves()
 	{
 		prefs.setIntValue("effectOn", 0);
 		load("InGame");
@@ -106,7 +106,7 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void J9_tutorial_first_close_starts_game_later_close_from_pause_returns_to_pause()
+	public void tutorial_first_close_starts_game_later_close_from_pause_returns_to_pause()
 	{
 		load("InGame");
 		InGameScene.gameManager.doingTutorial = true;
@@ -125,7 +125,7 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void J10_one_window_at_a_time_and_a_dialog_pauses_without_the_pause_window()
+	public void one_window_at_a_time_and_a_dialog_pauses_without_the_pause_window()
 	{
 		load("InGame");
 		windows.show(WindowManager.PAUSE);
@@ -152,7 +152,7 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void J11_lobby_plays_bgm_prompts_rating_at_four_and_starts_the_round()
+	public void lobby_plays_bgm_prompts_rating_at_four_and_starts_the_round()
 	{
 		prefs.setIntValue("didRate", 4);
 		int ads = Percent.CrossPromotion.adsShown;
@@ -175,7 +175,7 @@ public class ScreenTests : GameTest
 	}
 
 	[Fact]
-	public void J12_coins_shown_added_without_save_and_random_reward_saved()
+	public void coins_shown_added_without_save_and_random_reward_saved()
 	{
 		prefs.setLongValue("coin", 700);
 		load("lobby");

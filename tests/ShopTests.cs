@@ -9,7 +9,7 @@ public class ShopTests : GameTest
 	static PrefManager pref { get { return PrefManager.instance; } }
 
 	[Fact]
-	public void J13_score_rolls_best_is_kept_and_saved_and_labels_sync_prefs()
+	public void score_rolls_best_is_kept_and_saved_and_labels_sync_prefs()
 	{
 		pref.setLongValue("bestScore", 5);
 		load("InGame");
@@ -45,7 +45,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void J14_shop_opens_tabs_after_the_guide_scrolls_gacha_loading_and_back()
+	public void shop_opens_tabs_after_the_guide_scrolls_gacha_loading_and_back()
 	{
 		load("lobby");
 		LobbyScene.shopButton.OnClick();
@@ -82,7 +82,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void J15_owned_sword_selects_buy_asks_billing_and_paid_grants_and_unlocks()
+	public void owned_sword_selects_buy_asks_billing_and_paid_grants_and_unlocks()
 	{
 		pref.setIntValue("didVisualGuide", 2);
 		pref.setIntValue("sword19", 1);
@@ -118,7 +118,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void J16_scroll_colours_by_unlock_centres_with_name_type_button_and_shadow()
+	public void scroll_colours_by_unlock_centres_with_name_type_button_and_shadow()
 	{
 		pref.setIntValue("character0", 1);
 		pref.setIntValue("character2", 1);
@@ -149,7 +149,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void J17_hidden_sword_after_ten_clicks_shows_dialog_and_saves_sword()
+	public void hidden_sword_after_ten_clicks_shows_dialog_and_saves_sword()
 	{
 		load("lobby");
 		for (int i = 0; i < 9; i++) LobbyScene.hiddenButton.OnClick();
@@ -163,7 +163,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void J18_guides_follow_the_saved_step_and_countdown_counts_from_the_pivot()
+	public void guides_follow_the_saved_step_and_countdown_counts_from_the_pivot()
 	{
 		load("lobby");
 		VisualGuide shopGuide = UnityEngine.Object.FindObjectsOfType<VisualGuide>()[0];
